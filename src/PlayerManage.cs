@@ -260,6 +260,7 @@ public class PlayerManage : MonoBehaviour
             // paused.
             if (PlayerPrefs.GetInt("Gold") >= 1500)
             {
+                PlayerPrefs.SetInt("Gold", PlayerPrefs.GetInt("Gold") - 1500);
                 PlayerPrefs.SetInt("Auto", 1);
                 // GameUI is found by hierarchy path on each purchase, so the object must stay at
                 // that path.
@@ -274,6 +275,7 @@ public class PlayerManage : MonoBehaviour
         {
             if (PlayerPrefs.GetInt("Gold") >= 500)
             {
+                PlayerPrefs.SetInt("Gold", PlayerPrefs.GetInt("Gold") - 500);
                 PlayerPrefs.SetInt("Slow", 1);
                 GameObject.Find("GameManagerScripts/GameUIManager").GetComponent<GameUI>().EnvSlowMotion();
                 slowMotionButtonDumy.gameObject.SetActive(false);

@@ -160,6 +160,10 @@ public class RotateTurret : MonoBehaviour
 		if (player == null)
              player = GameObject.Find("Player").transform;
 		    GetComponent<CharterScript> ().enabled=false;
+		if (GlobalScripts.CurrLevelIndex == 2)
+			Level03Controller ();
+		else if (GlobalScripts.CurrLevelIndex >= 3)
+			Level04Controller ();
                 
     }
     

@@ -167,5 +167,6 @@ public class SlowMotionController : MonoBehaviour
         yield return new WaitForSeconds(2f);
         col.SetActive(true);
         Time.timeScale = 1f;
+        GlobalScripts.Levelsuccesflag = true;
     }
 }
