@@ -254,7 +254,9 @@ public static class Scenes
         ui.Player = player;
         ui.deadCamera = Make("Dead Camera", null, 0f, 5f, -10f);
         ui.deadCamera.AddComponent<Camera>();
-        ui.deadCamera.AddComponent<cameraLookAt>().Airplane = player;
+        cameraLookAt deadLook = ui.deadCamera.AddComponent<cameraLookAt>();
+        deadLook.Airplane = player;
+        deadLook.deadfalg = true;
 
         ThermalControl thermal = Make("ThermalControl", managers).AddComponent<ThermalControl>();
         thermal.materialEnemy = new[] { new Material { name = "enemy" } };

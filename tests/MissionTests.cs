@@ -409,10 +409,13 @@ public class MissionTests : GameTest
     public void DeadCameraLooksAtThePlayerAndIsPinnedWhileDead()
     {
         Mission(1, false);
-        Assert.Equal(0f, Get("Dead Camera").transform.rotation.eulerAngles.y, 1);
-        Get("Dead Camera").GetComponent<cameraLookAt>().deadfalg = true;
+        Transform dead = Get("Dead Camera").transform;
+        Assert.Equal("(100.00, 101.00, 10.00)", dead.position.ToString());
+        Assert.Equal("(44.86, 264.29, 0.00)", dead.rotation.eulerAngles.ToString());
+        dead.GetComponent<cameraLookAt>().deadfalg = false;
+        Get("Player").transform.position = new Vector3(0f, 1f, 50f);
         Do("wait 0.1");
-        Assert.Equal("(100.00, 101.00, 10.00)", Get("Dead Camera").transform.position.ToString());
-        Assert.Equal(264.3f, Get("Dead Camera").transform.rotation.eulerAngles.y, 0);
+        Assert.Equal("(100.00, 101.00, 10.00)", dead.position.ToString());
+        Assert.Equal(291.8f, dead.rotation.eulerAngles.y, 0);
     }
 }
