@@ -28,7 +28,7 @@ namespace UnityEngine
         /// </summary>
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
         {
-            GameObject source = original as GameObject ?? ((Component)original).gameObject;
+            GameObject source = (GameObject)original;
             Dictionary<Object, Object> map = new Dictionary<Object, Object>();
             GameObject copy = Copy(source, map);
             foreach (Component c in map.Values.OfType<Component>())
@@ -52,7 +52,7 @@ namespace UnityEngine
             copy.active = true;
             Engine.roots.Add(copy);
             Engine.Awaken(copy);
-            return original is GameObject ? copy : (Object)map[original];
+            return copy;
         }
 
         static GameObject Copy(GameObject source, Dictionary<Object, Object> map)
