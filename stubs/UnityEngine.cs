@@ -120,9 +120,16 @@ namespace UnityEngine
             get { return active && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
         }
 
-        /// <summary>An object that becomes active for the first time gets Awake at once.</summary>
+        /// <summary>
+        /// An object that becomes active for the first time gets Awake at once. As in Unity, a
+        /// destroyed object throws.
+        /// </summary>
         public void SetActive(bool value)
         {
+            if (destroyed)
+            {
+                throw new MissingReferenceException("SetActive on the destroyed object " + name);
+            }
             active = value;
             if (value && activeInHierarchy)
             {
@@ -196,6 +203,13 @@ namespace UnityEngine
         public static GameObject[] FindGameObjectsWithTag(string tag)
         {
             return Engine.Active().Where(g => g.tag == tag).ToArray();
+        }
+    }
+
+    public class MissingReferenceException : Exception
+    {
+        public MissingReferenceException(string message) : base(message)
+        {
         }
     }
 
