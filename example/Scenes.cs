@@ -147,16 +147,12 @@ public static class Scenes
             body.AddClip(clip, 1f);
         }
         Make("Death View", fpsMain, false);
-        // The low, wide box that a tiger's ray meets before the player's own.
-        GameObject human = Make("Human", player, 0f, -0.8f, 0f);
-        human.tag = "Human";
-        human.AddComponent<BoxCollider>().size = new Vector3(3f, 0.4f, 3f);
 
         GameObject blood = Engine.Prefab(Make("Blood", null));
         GameObject killCam = Engine.Prefab(Make("AS_Bullet 1", null));
         SlowMotionController slow = killCam.AddComponent<SlowMotionController>();
         slow.Blood = blood;
-        slow.length = 100f;
+        slow.length = 1f;
         slow.DecayDuration = 1f;
         killCam.AddComponent<Rigidbody>();
         killCam.AddComponent<BoxCollider>().size = new Vector3(0.2f, 0.2f, 0.2f);
@@ -164,7 +160,7 @@ public static class Scenes
         GameObject finalShot = Engine.Prefab(Make("Enemy Bullet Final", null));
         SlowMotionEnemyBullet enemyShot = finalShot.AddComponent<SlowMotionEnemyBullet>();
         enemyShot.Blood = blood;
-        enemyShot.length = 100f;
+        enemyShot.length = 1f;
         enemyShot.DecayDuration = 1f;
         finalShot.AddComponent<Rigidbody>();
         finalShot.AddComponent<BoxCollider>().size = new Vector3(0.2f, 0.2f, 0.2f);

@@ -46,13 +46,13 @@ public class AttackOnPlayer : MonoBehaviour {
 	}
 
 	public void PlayerDetection(){
-		Vector3 forward = transform.TransformDirection(Vector3.forward);
+		// Cast toward the player, so a player to the side or behind is met as well.
+		Vector3 toPlayer = Player.position - transform.position;
 
 
-		if (Physics.Raycast (transform.position+transform.up *changePivot , forward, out hitRay,RayLength)){
+		if (Physics.Raycast (transform.position+transform.up *changePivot , toPlayer, out hitRay,RayLength)){
 
-			if(hitRay.collider.tag == "Player"){
-			} else if(hitRay.collider.tag == "Human"){
+			if(hitRay.collider.tag == "Player" || hitRay.collider.tag == "Human"){
 
 		
 				deltaPos = Player.position - transform.position;

@@ -212,8 +212,8 @@ public class GameUI : MonoBehaviour
 
 		TimeString = M +":"+ S ;
 
-		// This label is shared by the auto-spotter timer and the level time limit; Update writes
-		// the time limit last, so that value wins.
+		// Update calls this for the auto-spotter timer too, whose own label takes the result; the
+		// time limit is written here last, so that value stays.
 		uiLabel_other.text = TimeString;
 		return TimeString;
 	}
@@ -372,7 +372,7 @@ public class GameUI : MonoBehaviour
 			SlowMotionTime -= Time.deltaTime;
 			ThermalTime -= Time.deltaTime;
 
-			GetTimeString (AutoSpotrTime);
+			AutoSpotrText.text = GetTimeString (AutoSpotrTime);
 			GetTimeStringSlow (SlowMotionTime);
 			GetTimeStringThermal (ThermalTime);
 

@@ -39,7 +39,7 @@ public class RayController : MonoBehaviour
 
         // Only the first collider along the ray is tested, so anything untagged in front of the
         // player keeps its flag false.
-        if (Physics.Raycast(transform.position + transform.up * chngPvt, fwd * length, out hit))
+        if (Physics.Raycast(transform.position + transform.up * chngPvt, fwd * length, out hit, length))
         {
             if (hit.collider.CompareTag("Player"))
             {
@@ -59,7 +59,7 @@ public class RayController : MonoBehaviour
            
         }
 
-        if (Physics.Raycast(trns2.position + (trns2.up * chngPvt), fwd2 * length, out hit2))
+        if (Physics.Raycast(trns2.position + (trns2.up * chngPvt), fwd2 * length, out hit2, length))
         {
             if (hit2.collider.CompareTag("Player"))
             { 
@@ -74,7 +74,7 @@ public class RayController : MonoBehaviour
         {
             flg2 = false;
         }
-        if (Physics.Raycast(trns1.position + (trns1.up * chngPvt), fwd1 * length, out hit1))
+        if (Physics.Raycast(trns1.position + (trns1.up * chngPvt), fwd1 * length, out hit1, length))
         {
             if (hit1.collider.CompareTag("Player"))
             {
@@ -171,6 +171,15 @@ public class EnvManager : MonoBehaviour
             for (int i = 0; i < Level4Env.Length; i++)
             {
                 Level4Env[i].SetActive(true);
+            }
+
+        }
+
+        if (GlobalScripts.CurrLevelIndex == 4)
+        {
+            for (int i = 0; i < Level5Env.Length; i++)
+            {
+                Level5Env[i].SetActive(true);
             }
 
         }

@@ -217,9 +217,13 @@ public class PlayerManage : MonoBehaviour
     IEnumerator levlfail()
     {
         // WaitForSeconds uses scaled time, so this delay does not advance while a shop panel has
-        // Time.timeScale at 0.
+        // Time.timeScale at 0. Bullets bought meanwhile, or a last bullet that hit the last enemy
+        // (its kill cam ends in success), cancel the fail.
         yield return new WaitForSeconds(2.0f);
-        GlobalScripts.Mode = 1;
+        if (GlobalScripts.PlayerBullet <= 0 && !GlobalScripts.PlayerLastBullet)
+        {
+            GlobalScripts.Mode = 1;
+        }
     }
     /// <summary>
     /// Only "Auto" and "Slow" are handled. Both hide the controls and pause the game until

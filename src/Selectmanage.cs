@@ -149,6 +149,7 @@ public class Selectmanage : MonoBehaviour
                 p.SetActive(false);
             }
             count = 1;
+            GunValue = 1;
             GunSelection_panal.transform.FindChild("SelectBtn").GetComponent<Image>().enabled = true;
             GunSelection_panal.transform.FindChild("SelectBtn").GetComponent<Button>().enabled = true;
             GunSelection_panal.transform.FindChild("Buybutton").GetComponent<Image>().enabled = false;
@@ -216,6 +217,7 @@ public class Selectmanage : MonoBehaviour
             GunSelection_panal.transform.FindChild("SelectBtn").GetComponent<Image>().enabled = true;
             GunSelection_panal.transform.FindChild("SelectBtn").GetComponent<Button>().enabled = true;
             count = 2;
+            GunValue = 2;
             GunSelection_panal.transform.FindChild("Buybutton").GetComponent<Image>().enabled = false;
             GunSelection_panal.transform.FindChild("Buybutton").GetComponent<Button>().enabled = false;
         }
@@ -281,6 +283,7 @@ public class Selectmanage : MonoBehaviour
             GunSelection_panal.transform.FindChild("SelectBtn").GetComponent<Image>().enabled = true;
             GunSelection_panal.transform.FindChild("SelectBtn").GetComponent<Button>().enabled = true;
             count = 3;
+            GunValue = 3;
             GunSelection_panal.transform.FindChild("Buybutton").GetComponent<Image>().enabled = false;
             GunSelection_panal.transform.FindChild("Buybutton").GetComponent<Button>().enabled = false;
         }
@@ -1036,14 +1039,14 @@ public class Selectmanage : MonoBehaviour
         Application.LoadLevel(1);
     }
     /// <summary>
-    /// Returns from gun selection to the screen Play_Button opens, then sets backValue to 1 so
+    /// Returns from gun selection to level selection, as Escape does, then sets backValue to 1 so
     /// Escape next returns to the start panel.
     /// </summary>
     public void Back_ButtonGunSelection()
     {
         audio1.PlayOneShot(buttonSound);
         GunSelection_panal.SetActive(false);
-        Play_Button();
+        LevelSelection.SetActive(true);
         backValue = 1;
     }
 

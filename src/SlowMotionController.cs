@@ -70,7 +70,7 @@ public class SlowMotionController : MonoBehaviour
         Debug.DrawRay((transform.position + transform.up * chngPvt), fwd * length, Color.yellow);
 
         // Only the clone with this exact name raycasts, and only after WaitForRay has set flg1.
-        if ((transform.gameObject.name == "AS_Bullet 1(Clone)")  && Physics.Raycast((transform.position + transform.up * chngPvt), fwd * length, out hit1) && flg1)
+        if ((transform.gameObject.name == "AS_Bullet 1(Clone)")  && Physics.Raycast((transform.position + transform.up * chngPvt), fwd * length, out hit1, length) && flg1)
         {
             Debug.Log("CHK tag " + hit1.collider.tag);
             // flg makes the turret shutdown and blood happen once per bullet, on the first ray
@@ -100,6 +100,8 @@ public class SlowMotionController : MonoBehaviour
     void OnDestroy()
     {
         Debug.Log("Destroy");
+        // A bullet that never met the enemy ends the slow motion it started.
+        Time.timeScale = 1f;
 
     }
     /// <summary>

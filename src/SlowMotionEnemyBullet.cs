@@ -62,7 +62,7 @@ public class SlowMotionEnemyBullet : MonoBehaviour
 
         // Unlike the player's bullet, any instance raycasts here; only flg1 gates it, after the
         // delay.
-        if (Physics.Raycast((transform.position + transform.up * chngPvt), fwd * length, out hit1) && flg1)
+        if (Physics.Raycast((transform.position + transform.up * chngPvt), fwd * length, out hit1, length) && flg1)
         {
             Debug.Log("CHK tag " + hit1.collider.tag);
             if (hit1.collider.CompareTag("Player") && !flg)

@@ -37,6 +37,8 @@ public class ThermalControl : MonoBehaviour
         {
             Destroy(spot);
         }
+        // The destroyed spotters leave the list, so Update's loops no longer touch them.
+        AutoSpotr = new GameObject[0];
 
     }
     void Update()

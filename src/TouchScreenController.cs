@@ -39,6 +39,7 @@ public class TouchScreenController : MonoBehaviour
     [HideInInspector]
     public Vector3 positionDif;
     Vector3 lastRotation;
+    Vector3 lastPosition;
 
     //Holding breath
     Vector3 localCameraPositionTemp;
@@ -115,8 +116,9 @@ public class TouchScreenController : MonoBehaviour
         // sway.
         breathHolderVal += ((breathHolderValtarget - breathHolderVal) / 10);
         rotationDif = PlayerCamera.transform.rotation.eulerAngles - lastRotation;
-        positionDif = PlayerCamera.transform.localPosition - positionDif;
+        positionDif = PlayerCamera.transform.localPosition - lastPosition;
         lastRotation = PlayerCamera.transform.rotation.eulerAngles;
+        lastPosition = PlayerCamera.transform.localPosition;
 
     }
 

@@ -51,7 +51,8 @@ public class MenuTests : GameTest
         Assert.False(Shown("Canvas/ExitPanel"));
         Assert.True(Shown("GunModels/SR1"));
         Do("click Selectmanage.Back_ButtonGunSelection");
-        Assert.True(Shown("Canvas/GunSelection"));
+        Assert.True(Shown("Canvas/LevelSelection"));
+        Assert.False(Shown("Canvas/GunSelection"));
         Assert.Equal(1, Get("Menu").GetComponent<Selectmanage>().backValue);
         Do("click Selectmanage.Really_Exit");
         Assert.True(Engine.quit);

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityStandardAssets.ImageEffects;
@@ -34,6 +35,8 @@ public class MissionTests : GameTest
         Assert.Equal(0f, Get("Audio/Music").GetComponent<AudioSource>().volume);
         Do("wait 3");
         Assert.Equal(0.6f, Get("Audio/Music").GetComponent<AudioSource>().volume);
+        Mission(5, false);
+        Assert.True(Shown("Environment/Env5"));
     }
 
     [Fact]
@@ -75,6 +78,11 @@ public class MissionTests : GameTest
         Assert.Equal(348f, angles.y, 1);
         Do("drag 0 -1000", "wait 1");
         Assert.Equal(300f, Get("Player/FPSmain").transform.rotation.eulerAngles.x, 1);
+        // The camera only turns, so its position change is zero frame after frame.
+        TouchScreenController aim = Get("Player").GetComponent<TouchScreenController>();
+        float moved = aim.positionDif.magnitude;
+        Do("wait 0.02");
+        Assert.Equal(0f, moved + aim.positionDif.magnitude);
     }
 
     [Fact]
@@ -127,11 +135,17 @@ public class MissionTests : GameTest
         Mission(2, false);
         Do("wait 5");
         FireAt("Level2/Enemy1/Head");
+        // The last enemy far off, hit with the last bullet: no blood while the bullet is still
+        // far, and no out-of-ammo fail.
+        Get("Level2/Enemy2").transform.localPosition = new Vector3(1.5f, 0f, 60f);
+        GlobalScripts.PlayerBullet = 1;
         FireAt("Level2/Enemy2/Body");
-        Do("wait 0.5");
+        Do("wait 7");
         Assert.Equal(0.1f, Time.timeScale);
+        Assert.DoesNotContain(Engine.All(), g => g.name == "Blood(Clone)");
         Assert.False(Shown("Canvas/Success Panel"));
-        Do("wait 12");
+        Do("wait 25");
+        Assert.False(Shown("Canvas/Failed Panel"));
         Assert.True(Shown("Level2/Enemy2/Dead View"));
         Assert.Equal(1f, Time.timeScale);
         Assert.True(Shown("Canvas/Success Panel"));
@@ -141,6 +155,17 @@ public class MissionTests : GameTest
         Assert.Equal("80", Text("Canvas/Success Panel/Objective"));
         Assert.Equal("120", Text("Canvas/Success Panel/Gold"));
         Assert.Equal("You better UPGRADE your sniper rifle for the next mission!", Text("Canvas/Congrats Panel/Text"));
+        // A kill-cam bullet that never meets the enemy still ends the slow motion.
+        Mission(1, false);
+        Do("wait 5");
+        FireAt("Level1/Enemy1/Body");
+        FireAt("Level1/Enemy2/Body");
+        foreach (BoxCollider part in Get("Level1/Enemy2").GetComponentsInChildren<BoxCollider>())
+        {
+            part.enabled = false;
+        }
+        Do("wait 101");
+        Assert.Equal(1f, Time.timeScale);
     }
 
     [Fact]
@@ -215,6 +240,8 @@ public class MissionTests : GameTest
         Do("click PlayerManage.BulletInAppController", "click PlayerManage.BulletInAppController");
         Assert.False(Shown("Canvas/Bullet Shop"));
         Assert.Equal(1f, Time.timeScale);
+        Do("wait 2.1");
+        Assert.False(Shown("Canvas/Failed Panel"));
     }
 
     [Fact]
@@ -277,6 +304,12 @@ public class MissionTests : GameTest
         Assert.Equal("You will be able to use this thermal effect only THREE times in this mission", Text("Canvas/Every Panel/BoostInfo"));
         Do("wait 5");
         Assert.Equal("", Text("Canvas/Every Panel/BoostInfo"));
+        // Spotters switched off for good, then a last-bullet shot still ends the thermal view.
+        Do("click GameUI.ThermalEffectControl", "click GameUI.AutoSpotr", "wait 0.1", "click ThermalControl.autospotrOff", "wait 0.1");
+        GlobalScripts.PlayerLastBullet = true;
+        Do("wait 0.1");
+        Assert.DoesNotContain("MissingReferenceException", log.ToString());
+        Assert.False(GlobalScripts.ThermalEffect);
     }
 
     [Fact]
@@ -331,11 +364,18 @@ public class MissionTests : GameTest
         Do("wait 4");
         Assert.Equal("shoot", Get("Level3/Enemy1").GetComponent<Animation>().current);
         Assert.True(Shown("Enemy Bullet(Clone)"));
+        // The player far off: no blood while the final shot is still far.
+        Get("Player").transform.position = new Vector3(200f, 1f, -50f);
         GlobalScripts.damage_player = 10f;
-        Do("wait 5");
+        while (!Engine.All().Any(g => g.name == "Enemy Bullet Final(Clone)"))
+        {
+            Do("wait 0.02");
+        }
+        Do("wait 7");
         Assert.False(Shown("Canvas/Control Panel"));
         Assert.Equal(0.1f, Time.timeScale);
-        Do("wait 12");
+        Assert.DoesNotContain(Engine.All(), g => g.name == "Blood(Clone)");
+        Do("wait 16");
         Assert.Equal(0f, GlobalScripts.damage_player);
         Assert.StartsWith("death", Get("Player/FPSmain/Body").GetComponent<Animation>().current);
         Assert.True(Shown("Player/FPSmain/Death View"));
@@ -353,6 +393,9 @@ public class MissionTests : GameTest
         Do("wait 4");
         Assert.False(Get("Level1/Enemy1").GetComponent<CharterScript>().enabled);
         Assert.Equal(168.1f, Get("Level1/Enemy1").transform.rotation.eulerAngles.y, 0);
+        Get("Level1/Enemy1").transform.rotation = Quaternion.identity;
+        Do("wait 1");
+        Assert.Equal(168.1f, Get("Level1/Enemy1").transform.rotation.eulerAngles.y, 0);
         Get("Player").transform.position = new Vector3(0f, 1f, -20f);
         Do("wait 0.1");
         Assert.True(Get("Level1/Enemy1").GetComponent<CharterScript>().enabled);
@@ -366,6 +409,10 @@ public class MissionTests : GameTest
         Assert.True(rays.RayFlg);
         Get("Player").transform.position = new Vector3(250f, 1f, 0f);
         Do("wait 0.1");
+        Assert.False(rays.RayFlg);
+        // In front but past the rays' length.
+        Get("Player").transform.position = new Vector3(199f, 1f, -15f);
+        Do("wait 1");
         Assert.False(rays.RayFlg);
     }
 
