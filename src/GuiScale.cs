@@ -12,8 +12,8 @@ public class GuiScale : MonoBehaviour {
 		float sx = Screen.width / 800f;
 		float sy = Screen.height / 480f;
 
-		GUITexture[] a = gameObject.GetComponentsInChildren<GUITexture>();
-		foreach(GUITexture g in a) {
+		GUITexture[] textures = gameObject.GetComponentsInChildren<GUITexture>();
+		foreach(GUITexture g in textures) {
 			float ox = g.pixelInset.x * sx;
 			float oy = g.pixelInset.y * sy;
 			float w = g.pixelInset.width * sx;
@@ -21,8 +21,8 @@ public class GuiScale : MonoBehaviour {
 			g.pixelInset = new Rect(ox, oy, w, h);			
 		}
 		
-		GUIText[] b = gameObject.GetComponentsInChildren<GUIText>();
-		foreach(GUIText g in b) {			
+		GUIText[] texts = gameObject.GetComponentsInChildren<GUIText>();
+		foreach(GUIText g in texts) {			
 			float px = g.pixelOffset.x * sx;
 			float py = g.pixelOffset.y * sy;
 			g.pixelOffset = new Vector2(px, py);

@@ -18,9 +18,9 @@ public class RayController : MonoBehaviour
     RaycastHit hit;
     RaycastHit hit1;
     RaycastHit hit2;
-    bool flg1;
-    bool flg2;
-    bool flg3;
+    bool playerHit;
+    bool playerHit2;
+    bool playerHit1;
 
     public void Start()
     {
@@ -44,18 +44,18 @@ public class RayController : MonoBehaviour
             if (hit.collider.CompareTag("Player"))
             {
                 
-                flg1 = true;
+                playerHit = true;
              
             }
             else
             {
-                flg1 = false;
+                playerHit = false;
                 
             }
         }
         else
         {
-            flg1 = false;
+            playerHit = false;
            
         }
 
@@ -63,34 +63,34 @@ public class RayController : MonoBehaviour
         {
             if (hit2.collider.CompareTag("Player"))
             { 
-                flg2 = true;
+                playerHit2 = true;
             }
             else
             {
-                flg2 = false;
+                playerHit2 = false;
             }
         }
         else
         {
-            flg2 = false;
+            playerHit2 = false;
         }
         if (Physics.Raycast(trns1.position + (trns1.up * chngPvt), fwd1 * length, out hit1, length))
         {
             if (hit1.collider.CompareTag("Player"))
             {
-                flg3 = true;
+                playerHit1 = true;
             }
             else
             {
-                flg3 = false;
+                playerHit1 = false;
             }
         }
         else
         {
-            flg3 = false;
+            playerHit1 = false;
         }
         // All flags are recomputed every frame, so RayFlg reflects only the current frame's casts.
-        if(flg1 == true || flg2 == true || flg3 == true)
+        if(playerHit == true || playerHit2 == true || playerHit1 == true)
         {
             RayFlg = true;
         }

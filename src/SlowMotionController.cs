@@ -16,8 +16,8 @@ public class SlowMotionController : MonoBehaviour
     public float length;
     private RaycastHit hit1;
     public float DecayDuration;
-    private bool flg;
-    private bool flg1;
+    private bool hitHandled;
+    private bool rayReady;
     void Awake()
     {
         GameObject.FindWithTag("Enemy").GetComponent<CharterScript>().enabled = false;
@@ -63,21 +63,21 @@ public class SlowMotionController : MonoBehaviour
 
         // Aims at the hit point but with the enemy's z, so the view turns toward the enemy's
         // depth.
-        Vector3 yTemp = new Vector3(point.x, point.y, EnemyPos.z);
-        transform.LookAt(yTemp);
+        Vector3 lookTarget = new Vector3(point.x, point.y, EnemyPos.z);
+        transform.LookAt(lookTarget);
         Vector3 fwd = transform.TransformDirection(Vector3.forward);
 
         Debug.DrawRay((transform.position + transform.up * chngPvt), fwd * length, Color.yellow);
 
-        // Only the clone with this exact name raycasts, and only after WaitForRay has set flg1.
-        if ((transform.gameObject.name == "AS_Bullet 1(Clone)")  && Physics.Raycast((transform.position + transform.up * chngPvt), fwd * length, out hit1, length) && flg1)
+        // Only the clone with this exact name raycasts, and only after WaitForRay has set rayReady.
+        if ((transform.gameObject.name == "AS_Bullet 1(Clone)")  && Physics.Raycast((transform.position + transform.up * chngPvt), fwd * length, out hit1, length) && rayReady)
         {
             Debug.Log("CHK tag " + hit1.collider.tag);
-            // flg makes the turret shutdown and blood happen once per bullet, on the first ray
-            // hit.
-            if (hit1.collider.CompareTag("EnemyChild")&&!flg)
+            // hitHandled makes the turret shutdown and blood happen once per bullet, on the first
+            // ray hit.
+            if (hit1.collider.CompareTag("EnemyChild")&&!hitHandled)
             {
-                flg = true;
+                hitHandled = true;
                 if (hit1.collider.gameObject.transform.parent.GetComponent<RotateTurret>() != null)
                 {
                     hit1.collider.gameObject.transform.parent.GetComponent<RotateTurret>().enabled = false;
@@ -133,7 +133,7 @@ public class SlowMotionController : MonoBehaviour
     IEnumerator WaitForRay()
     {
         yield return new WaitForSeconds(0.5f);
-        flg1 = true;
+        rayReady = true;
 
     }
     IEnumerator WaitForEnmey(Collider col)

@@ -11,21 +11,21 @@ public class SlowMotionEnemyBullet : MonoBehaviour
     public GameObject dummyPosition;
     public GameObject Blood;
     private Vector3 point;
-    private Vector3 EnemyPos;
+    private Vector3 playerPos;
     public float chngPvt;
     public float length;
     private RaycastHit hit1;
     public float DecayDuration;
-    private int value;
-    private bool flg;
-    private bool flg1;
+    private int deathClip;
+    private bool hitHandled;
+    private bool rayReady;
     void Awake()
     {
         Gun.Zooming = false;
-        // Integer Random.Range excludes its upper bound, so value is 0 or 1.
-        value = Random.Range(0, 2);
+        // Integer Random.Range excludes its upper bound, so deathClip is 0 or 1.
+        deathClip = Random.Range(0, 2);
         // Captured once; the bullet keeps heading to this spot even if the player moves.
-        EnemyPos = GameObject.Find("Player").transform.position;
+        playerPos = GameObject.Find("Player").transform.position;
         // Hides one child and turns off both cameras under the player's first child for the length
         // of the shot.
         GameObject.Find("Player").transform.GetChild(0).GetChild(2).gameObject.SetActive(false);
@@ -50,25 +50,25 @@ public class SlowMotionEnemyBullet : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        transform.position = Vector3.MoveTowards(transform.position, EnemyPos, speed * Time.deltaTime);
+        transform.position = Vector3.MoveTowards(transform.position, playerPos, speed * Time.deltaTime);
 
 
         // Keeps the bullet's own height when aiming, so it turns only around the vertical axis.
-        Vector3 yTemp = new Vector3(EnemyPos.x, transform.position.y, EnemyPos.z);
-        transform.LookAt(yTemp);
+        Vector3 lookTarget = new Vector3(playerPos.x, transform.position.y, playerPos.z);
+        transform.LookAt(lookTarget);
         Vector3 fwd = transform.TransformDirection(Vector3.forward);
 
         Debug.DrawRay((transform.position + transform.up * chngPvt), fwd * length, Color.yellow);
 
-        // Unlike the player's bullet, any instance raycasts here; only flg1 gates it, after the
-        // delay.
-        if (Physics.Raycast((transform.position + transform.up * chngPvt), fwd * length, out hit1, length) && flg1)
+        // Unlike the player's bullet, any instance raycasts here; only rayReady gates it, after
+        // the delay.
+        if (Physics.Raycast((transform.position + transform.up * chngPvt), fwd * length, out hit1, length) && rayReady)
         {
             Debug.Log("CHK tag " + hit1.collider.tag);
-            if (hit1.collider.CompareTag("Player") && !flg)
+            if (hit1.collider.CompareTag("Player") && !hitHandled)
             {
-                // flg limits the blood to one spawn per bullet.
-                flg = true;
+                // hitHandled limits the blood to one spawn per bullet.
+                hitHandled = true;
                        GameObject bloodEffect= ((GameObject)Instantiate(Blood, hit1.point, Quaternion.identity));
                        bloodEffect.transform.forward = transform.forward - Vector3.up * 0.6f;
                        Destroy(bloodEffect, DecayDuration);
@@ -109,7 +109,7 @@ public class SlowMotionEnemyBullet : MonoBehaviour
     IEnumerator WaitForRay()
     {
         yield return new WaitForSeconds(0.5f);
-        flg1 = true;
+        rayReady = true;
 
     }
 
@@ -161,11 +161,11 @@ public class SlowMotionEnemyBullet : MonoBehaviour
 
             // Faster than the 0.1 flight speed so the death animation plays out visibly.
             Time.timeScale = 0.3f;
-            if (value == 0)
+            if (deathClip == 0)
             {
                 col.collider.gameObject.transform.GetChild(0).GetChild(4).gameObject.GetComponent<Animation>().Play("death1");
             }
-            else if (value == 1)
+            else if (deathClip == 1)
             {
                 col.collider.gameObject.transform.GetChild(0).GetChild(4).gameObject.GetComponent<Animation>().Play("death2");
             }

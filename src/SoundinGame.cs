@@ -10,8 +10,8 @@ public class SoundinGame : MonoBehaviour {
     public AudioClip[] SoundLevels;
     public AudioSource otherAudioSource;
     public AudioSource otherAudioSource1;
-    private bool stats;
-    private bool stats1;
+    private bool countCuePlayed;
+    private bool allKilledCuePlayed;
 	// Use this for initialization
 	void Start () {
 	   
@@ -19,54 +19,55 @@ public class SoundinGame : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        // stats is shared by every level check, so the first cue plays at most once per instance.
+        // countCuePlayed is shared by every level check, so the first cue plays at most once per
+        // instance.
         // Triggers: count 1 on level 0, 3 on level 2, 2 on levels 3 and 6, 5 on levels 8 and 9.
-        if (GlobalScripts.LevelTargetCount == 1 && stats == false &&GlobalScripts.CurrLevelIndex==0)
+        if (GlobalScripts.LevelTargetCount == 1 && countCuePlayed == false &&GlobalScripts.CurrLevelIndex==0)
         {
-            stats = true;
+            countCuePlayed = true;
             otherAudioSource.volume = 0;
             StartCoroutine(waitSound(SoundLevels[0].length));
             otherAudioSource1.PlayOneShot(SoundLevels[0]);
         }
-        if (GlobalScripts.LevelTargetCount == 3 && stats == false && GlobalScripts.CurrLevelIndex == 2)
+        if (GlobalScripts.LevelTargetCount == 3 && countCuePlayed == false && GlobalScripts.CurrLevelIndex == 2)
         {
-            stats = true;
+            countCuePlayed = true;
             otherAudioSource.volume = 0;
             StartCoroutine(waitSound(SoundLevels[0].length));
             otherAudioSource1.PlayOneShot(SoundLevels[0]);
         }
-        if (GlobalScripts.LevelTargetCount == 2 && stats == false && GlobalScripts.CurrLevelIndex == 6)
+        if (GlobalScripts.LevelTargetCount == 2 && countCuePlayed == false && GlobalScripts.CurrLevelIndex == 6)
         {
-            stats = true;
+            countCuePlayed = true;
             otherAudioSource.volume = 0;
             StartCoroutine(waitSound(SoundLevels[0].length));
             otherAudioSource1.PlayOneShot(SoundLevels[0]);
         }
-        if (GlobalScripts.LevelTargetCount == 5 && stats == false && GlobalScripts.CurrLevelIndex == 8)
+        if (GlobalScripts.LevelTargetCount == 5 && countCuePlayed == false && GlobalScripts.CurrLevelIndex == 8)
         {
-            stats = true;
+            countCuePlayed = true;
             otherAudioSource.volume = 0;
             StartCoroutine(waitSound(SoundLevels[0].length));
             otherAudioSource1.PlayOneShot(SoundLevels[0]);
         }
-        if (GlobalScripts.LevelTargetCount == 5 && stats == false && GlobalScripts.CurrLevelIndex==9)
+        if (GlobalScripts.LevelTargetCount == 5 && countCuePlayed == false && GlobalScripts.CurrLevelIndex==9)
         {
-            stats = true;
+            countCuePlayed = true;
             otherAudioSource.volume = 0;
             StartCoroutine(waitSound(SoundLevels[0].length));
             otherAudioSource1.PlayOneShot(SoundLevels[0]);
         }
-        if (GlobalScripts.LevelTargetCount == 2 && stats == false && GlobalScripts.CurrLevelIndex == 3)
+        if (GlobalScripts.LevelTargetCount == 2 && countCuePlayed == false && GlobalScripts.CurrLevelIndex == 3)
         {
-            stats = true;
+            countCuePlayed = true;
             otherAudioSource.volume = 0;
             StartCoroutine(waitSound(SoundLevels[0].length));
             otherAudioSource1.PlayOneShot(SoundLevels[0]);
         }
         // Count 0 plays the second clip on any level, guarded by its own flag.
-        if (GlobalScripts.LevelTargetCount == 0 && stats1 == false )
+        if (GlobalScripts.LevelTargetCount == 0 && allKilledCuePlayed == false )
         {
-            stats1 = true;
+            allKilledCuePlayed = true;
             otherAudioSource.volume = 0;
             StartCoroutine(waitSound(SoundLevels[1].length));
             

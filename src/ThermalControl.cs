@@ -11,8 +11,8 @@ public class ThermalControl : MonoBehaviour
     private bool MaterialStatus;
     private bool lastStatus;
     public GameObject[] AutoSpotr;
-    private bool MaterialStatus1;
-    private bool selfAutoSuppotr;
+    private bool SpotterStatus;
+    private bool spottersDestroyed;
 
     /// <summary>
     /// Changes to a shared material reach every renderer using it, so Start resets all of them to
@@ -32,7 +32,7 @@ public class ThermalControl : MonoBehaviour
     public void autospotrOff()
     {
         // Once set, Update never shows the spotters again; its branches only hide them.
-        selfAutoSuppotr = true;
+        spottersDestroyed = true;
         foreach (GameObject spot in AutoSpotr)
         {
             Destroy(spot);
@@ -74,32 +74,32 @@ public class ThermalControl : MonoBehaviour
             }
 
         }
-        Debug.Log(MaterialStatus1 + " status " + GlobalScripts.AutoSpotr);
-        if (GlobalScripts.AutoSpotr && MaterialStatus1 == false && !selfAutoSuppotr)
+        Debug.Log(SpotterStatus + " status " + GlobalScripts.AutoSpotr);
+        if (GlobalScripts.AutoSpotr && SpotterStatus == false && !spottersDestroyed)
         {
-            MaterialStatus1 = true;
+            SpotterStatus = true;
             foreach (GameObject spot in AutoSpotr)
             {
                 spot.SetActive(true);
             }
 
         }
-        else if (GlobalScripts.AutoSpotr == false && MaterialStatus1 == true && !selfAutoSuppotr)
+        else if (GlobalScripts.AutoSpotr == false && SpotterStatus == true && !spottersDestroyed)
         {
 
             foreach (GameObject spot in AutoSpotr)
             {
                 spot.SetActive(false);
             }
-            MaterialStatus1 = false;
+            SpotterStatus = false;
         }
-        else if (GlobalScripts.AutoSpotr && MaterialStatus1 && selfAutoSuppotr)
+        else if (GlobalScripts.AutoSpotr && SpotterStatus && spottersDestroyed)
         {
             foreach (GameObject spot in AutoSpotr)
             {
                 spot.SetActive(false);
             }
-            MaterialStatus1 = true;
+            SpotterStatus = true;
 
         }
         // Enemies turn red and other things green; MaterialStatus makes each recolor run only when

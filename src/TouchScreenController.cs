@@ -19,8 +19,8 @@ public class TouchScreenController : MonoBehaviour
     public float noiseY = 0.1f;
     float breathHolderValtarget = 1;
     float breathHolderVal = 1;
-    float rotationXtemp = 0;
-    float rotationYtemp = 0;
+    float rotationXtarget = 0;
+    float rotationYtarget = 0;
     float noisedeltaX;
     float noisedeltaY;
 
@@ -63,9 +63,9 @@ public class TouchScreenController : MonoBehaviour
 
     void Update()
     {
-        Vector2 temp = touchAim.OnDragDirection(true);
+        Vector2 drag = touchAim.OnDragDirection(true);
         // Drag y is inverted, then both axes are scaled by TouchSensMult (0.05 by default).
-        Aim(new Vector2(temp.x, -temp.y) * TouchSensMult);
+        Aim(new Vector2(drag.x, -drag.y) * TouchSensMult);
         // stunY loses a twentieth of itself per frame, e.g. 10 becomes 9.5, then 9.025.
         stunY += ((0 - stunY) / 20);
         if (Noise)
@@ -81,30 +81,30 @@ public class TouchScreenController : MonoBehaviour
             noisedeltaX = 0;
             noisedeltaY = 0;
         }
-        // The temp values hold the target angle. The current angle closes 1/delayMouse of the gap
-        // per frame, e.g. a third with delayMouse 3.
-        rotationXtemp += (mouseDirection.x * sensitivityX * sensitivityXMult) + (noisedeltaX * breathHolderVal);
-        rotationYtemp += (mouseDirection.y * sensitivityY * sensitivityYMult) + (noisedeltaY * breathHolderVal);
-        rotationX += (rotationXtemp - rotationX) / delayMouse * Time.timeScale;
-        rotationY += (rotationYtemp - rotationY) / delayMouse * Time.timeScale;
+        // The target values hold the angle aimed at. The current angle closes 1/delayMouse of the
+        // gap per frame, e.g. a third with delayMouse 3.
+        rotationXtarget += (mouseDirection.x * sensitivityX * sensitivityXMult) + (noisedeltaX * breathHolderVal);
+        rotationYtarget += (mouseDirection.y * sensitivityY * sensitivityYMult) + (noisedeltaY * breathHolderVal);
+        rotationX += (rotationXtarget - rotationX) / delayMouse * Time.timeScale;
+        rotationY += (rotationYtarget - rotationY) / delayMouse * Time.timeScale;
 
         // A full turn either way resets both the target and the current yaw to zero.
         if (rotationX >= 360)
         {
             rotationX = 0;
-            rotationXtemp = 0;
+            rotationXtarget = 0;
         }
         if (rotationX <= -360)
         {
             rotationX = 0;
-            rotationXtemp = 0;
+            rotationXtarget = 0;
         }
 
         rotationX = ClampAngle(rotationX, minimumX, maximumX);
         rotationY = ClampAngle(rotationY, minimumY, maximumY);
 
         // Clamping the target as well keeps pitch input from piling up past the limits.
-        rotationYtemp = ClampAngle(rotationYtemp, minimumY, maximumY);
+        rotationYtarget = ClampAngle(rotationYtarget, minimumY, maximumY);
 
         Quaternion xQuaternion = Quaternion.AngleAxis(rotationX, Vector3.up);
         // stunY is added after clamping, so a kick can push pitch past maximumY.
