@@ -566,7 +566,7 @@ public class GameUI : MonoBehaviour
         
 		GlobalScripts.initEnemyCount = GlobalScripts.LevelTargetCount;
 	}
-    string GetBerif()
+    string GetBrief()
     {
         if (GlobalScripts.CurrLevelIndex == 0)
         {

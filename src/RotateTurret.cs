@@ -10,12 +10,12 @@ public class RotateTurret : MonoBehaviour
 	public GameObject BulletPos;
 	Vector3 deltaPos;
 	int enemyValue;
-	private float InitailshootDuration;
+	private float initialShootDuration;
 	private bool animationComplete;
 	bool lastBullet;
 	void Awake(){
 		// Keeps the Inspector value so the timer can be reset after every shot.
-		InitailshootDuration = shootDuration;
+		initialShootDuration = shootDuration;
 		Debug.Log ("Awake");
 	}
 	public void Level03Controller(){
@@ -78,7 +78,7 @@ public class RotateTurret : MonoBehaviour
 			}
 		}
 	}
-	private void BulletInstaniate(){
+	private void BulletInstantiate(){
 		// Clearing the shared flag here means only the first enemy to fire takes the final shot,
 		// even if several raised it.
 		if (GlobalScripts.enemyLastBullet==true && GlobalScripts.damage_player>=0) {
@@ -127,7 +127,7 @@ public class RotateTurret : MonoBehaviour
 		// Hit areas stay off until twice the stand clip has played.
 		yield return new WaitForSeconds (GetComponent<Animation>()["stand"].length*2);
 		ShowCollider ();
-		BulletInstaniate ();
+		BulletInstantiate ();
 		GetComponent<Animation> ().CrossFade ("shoot", 1.0f, PlayMode.StopAll);
 		if (GlobalScripts.CurrLevelIndex == 3 || GlobalScripts.CurrLevelIndex == 4) {
 			yield return new WaitForSeconds (4f);
@@ -150,7 +150,7 @@ public class RotateTurret : MonoBehaviour
 	IEnumerator waitEnemyForShootEnemyValue1(){
 		yield return new WaitForSeconds (GetComponent<Animation>()["Aiming"].length*2);
 		ShowCollider ();
-		BulletInstaniate ();
+		BulletInstantiate ();
 		GetComponent<Animation> ().CrossFade ("shoot", 1.0f, PlayMode.StopAll);
 		animationComplete = false;
 	}
@@ -216,7 +216,7 @@ public class RotateTurret : MonoBehaviour
 			if (shootDuration <= 0)
 			{
 				animationComplete =true;
-				shootDuration = InitailshootDuration;
+				shootDuration = initialShootDuration;
 				EnemyShoot();
 		}
     }

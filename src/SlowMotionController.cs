@@ -136,7 +136,7 @@ public class SlowMotionController : MonoBehaviour
         rayReady = true;
 
     }
-    IEnumerator WaitForEnmey(Collider col)
+    IEnumerator WaitForEnemy(Collider col)
     {
         yield return new WaitForSeconds(2f);
         col.gameObject.SetActive(false);
