@@ -178,28 +178,20 @@ public class GameUI : MonoBehaviour
 		// runs during the logo countdown.
 		StartLevel ();
 		GlobalScripts.Levelsuccesflag = false;
-		Player.gameObject.SetActive (false);
+		Player.SetActive (false);
 		GlobalScripts.Mode = 0;
 		Time.timeScale = 1;
 		Pause_Panel.SetActive (false);
 	}
 
 	/// <summary>
-	/// Formats sec as MM:SS in uiLabel_other; the hundredths are computed but never shown. Example:
-	/// 125.7 gives "02:05".
+	/// Formats sec as MM:SS in uiLabel_other, dropping the fraction. Example: 125.7 gives "02:05".
 	/// </summary>
 	string GetTimeString(float sec)
 	{
-		string TimeString  = "00:00:00";
-
 		int Minutes = (int)sec/ 60 ;
 		int Seconds = (int)sec - (Minutes * 60);
-		int Millis = (int)((sec - (int)sec) * 100);
 		string M,S;
-		string Ml = Millis.ToString();
-
-		if (Millis < 10)
-			Ml = "0" + Millis.ToString();
 
 		S = Seconds.ToString();
 		if (Seconds < 10)
@@ -210,7 +202,7 @@ public class GameUI : MonoBehaviour
 			M = "0" + Minutes.ToString();
 
 
-		TimeString = M +":"+ S ;
+		string TimeString = M +":"+ S ;
 
 		// Update calls this for the auto-spotter timer too, whose own label takes the result; the
 		// time limit is written here last, so that value stays.
@@ -223,16 +215,9 @@ public class GameUI : MonoBehaviour
     /// </summary>
     string GetTimeStringThermal(float sec)
     {
-        string TimeString = "00:00:00";
-
         int Minutes = (int)sec / 60;
         int Seconds = (int)sec - (Minutes * 60);
-        int Millis = (int)((sec - (int)sec) * 100);
         string M, S;
-        string Ml = Millis.ToString();
-
-        if (Millis < 10)
-            Ml = "0" + Millis.ToString();
 
         S = Seconds.ToString();
         if (Seconds < 10)
@@ -243,7 +228,7 @@ public class GameUI : MonoBehaviour
             M = "0" + Minutes.ToString();
 
 
-        TimeString = M + ":" + S;
+        string TimeString = M + ":" + S;
 
         ThermalText.text = TimeString;
         return TimeString;
@@ -254,16 +239,9 @@ public class GameUI : MonoBehaviour
     /// </summary>
     string GetTimeStringSlow(float sec)
     {
-        string TimeString = "00:00:00";
-
         int Minutes = (int)sec / 60;
         int Seconds = (int)sec - (Minutes * 60);
-        int Millis = (int)((sec - (int)sec) * 100);
         string M, S;
-        string Ml = Millis.ToString();
-
-        if (Millis < 10)
-            Ml = "0" + Millis.ToString();
 
         S = Seconds.ToString();
         if (Seconds < 10)
@@ -274,7 +252,7 @@ public class GameUI : MonoBehaviour
             M = "0" + Minutes.ToString();
 
 
-        TimeString = M + ":" + S;
+        string TimeString = M + ":" + S;
 
         SlowEnvText.text = TimeString;
         return TimeString;
@@ -302,13 +280,13 @@ public class GameUI : MonoBehaviour
 			enemycount.text = "[" + (GlobalScripts.initEnemyCount - GlobalScripts.LevelTargetCount).ToString () + "/" + GlobalScripts.initEnemyCount.ToString () + "]";
 		}
 
-		// Pause branch; the Mode != 1 test is always true here since Mode is 2.
-		if (GlobalScripts.Mode == 2 && GlobalScripts.Mode != 1 && !isWinShow)
+		// Pause branch.
+		if (GlobalScripts.Mode == 2 && !isWinShow)
 		{
             isWinShow = true;
             GameObject.FindWithTag("Player").GetComponent<FPSInputControllerMobile>().enabled = false;
             Every_Panel.SetActive(false);
-            Pause_Panel.gameObject.SetActive(true);
+            Pause_Panel.SetActive(true);
 			// make no sound
 			if (GlobalScripts.soundBool) {
 				AudioListener.volume = 0;
@@ -330,17 +308,17 @@ public class GameUI : MonoBehaviour
             // On fail, only the enemies actually killed earn diamonds; the objective line above
             // still counts every enemy.
             FailtotlDiamonds.text = (((GlobalScripts.initEnemyCount - GlobalScripts.LevelTargetCount)) * 40).ToString();
-            Pause_Panel.gameObject.SetActive(false);
-            Every_Panel.gameObject.SetActive(false);
+            Pause_Panel.SetActive(false);
+            Every_Panel.SetActive(false);
             GamePlayPlayer.SetActive(true);
-            Failed_Panal.gameObject.SetActive(true);
-			Succes_Panel.gameObject.SetActive(false);
-            Map.gameObject.SetActive(false);
+            Failed_Panal.SetActive(true);
+			Succes_Panel.SetActive(false);
+            Map.SetActive(false);
             MoPubAds.showAd(MoPubAds._interstitialOnGpEndId);
         }
 		
 		// Case Level Successfully End
-		if( GlobalScripts.Levelsuccesflag & !isWinShow)
+		if( GlobalScripts.Levelsuccesflag && !isWinShow)
         {
             Debug.Log("Level Success");
             isWinShow = true;
@@ -352,8 +330,8 @@ public class GameUI : MonoBehaviour
 			totalGold.text = (((GlobalScripts.HeadShootCount ) * 70) + (GlobalScripts.LegsShootCount * 30) + (GlobalScripts.BodyShootCount * 50)).ToString();
 			objective.text = ((GlobalScripts.initEnemyCount) * 40).ToString();
             
-			Every_Panel.gameObject.SetActive (false);
-            Map.gameObject.SetActive(false);
+			Every_Panel.SetActive (false);
+            Map.SetActive(false);
             MoPubAds.showAd(MoPubAds._interstitialOnGpEndId);
 			StartCoroutine (SuccessPanel ());
 
@@ -426,8 +404,8 @@ public class GameUI : MonoBehaviour
 		GlobalScripts.Mode = 0;
 		Time.timeScale = 1;
 		Pause_Panel.SetActive (false);
-		Every_Panel.gameObject.SetActive (true);
-        Map.gameObject.SetActive(true);
+		Every_Panel.SetActive (true);
+        Map.SetActive(true);
         MoPubAds.hideBanner();
 	}
 
@@ -492,10 +470,10 @@ public class GameUI : MonoBehaviour
 	public void StopFunc()
 	{
 		audio1.PlayOneShot (buttonSound);
-		Pause_Panel.gameObject.SetActive (true);
-		Every_Panel.gameObject.SetActive (false);
+		Pause_Panel.SetActive (true);
+		Every_Panel.SetActive (false);
 		GlobalScripts.Mode = 2;
-        Map.gameObject.SetActive(false);
+        Map.SetActive(false);
         MoPubAds.showBanner();
         MoPubAds.showAd(MoPubAds._interstitialOnExit);
 	}
@@ -553,7 +531,7 @@ public class GameUI : MonoBehaviour
         GlobalScripts.DimndCount = 0;
         GlobalScripts.gameState = GlobalScripts.GameState.GameReady;
 	
-		Every_Panel.gameObject.SetActive (false);
+		Every_Panel.SetActive (false);
 		// The level must be active before the Enemy tag search, or its enemies would not be found.
 		levels[GlobalScripts.CurrLevelIndex].SetActive (true);
 
@@ -626,19 +604,19 @@ public class GameUI : MonoBehaviour
 
 	public void GamePlay()
 	{
-		Hand.SetActive (false);;
-        sprite_logo.SetActive(false);;
+		Hand.SetActive (false);
+        sprite_logo.SetActive(false);
 		infoPanel.SetActive (false);
-		Player.gameObject.SetActive (true);
+		Player.SetActive (true);
 		GlobalScripts.gameState = GlobalScripts.GameState.GamePlaying;
-		sprite_logo.gameObject.SetActive (false);
+		sprite_logo.SetActive (false);
 		val = true;
         audio1.volume = 0;
         // Music is muted while the level intro clip plays and comes back at 0.6 when the clip
         // ends.
         StartCoroutine(waitSound(SoundLevels[GlobalScripts.CurrLevelIndex].length));
 		otherAudioSource1.PlayOneShot (SoundLevels[GlobalScripts.CurrLevelIndex]);
-		Every_Panel.gameObject.SetActive (true);
+		Every_Panel.SetActive (true);
 		deadCamera.SetActive (false);
 		cMainCamera.SetActive (true);
 	}
@@ -801,9 +779,9 @@ public class GameUI : MonoBehaviour
 		PlayerPrefs.SetInt("Diamond",PlayerPrefs.GetInt("Diamond"));
 		if (GlobalScripts.CurrLevelIndex == 4) {
 			GamePlayPlayer.SetActive (true);
-			Succes_Panel.gameObject.SetActive (true);
+			Succes_Panel.SetActive (true);
 		} else {
-			Succes_Panel.gameObject.SetActive (true);
+			Succes_Panel.SetActive (true);
 			GamePlayPlayer.SetActive (true);
 		}
 		yield return new WaitForSeconds (8);

@@ -3,7 +3,6 @@ using UnityEngine;
 public class GuiScale : MonoBehaviour {
 
 	int idx ;
-	int fsize;
 
 	// Scales GUITexture pixel insets and GUIText offsets and font sizes to the screen size
 	void Start () {
@@ -28,8 +27,7 @@ public class GuiScale : MonoBehaviour {
 			g.pixelOffset = new Vector2(px, py);
 			
 			// Font size follows width only and is rounded down. Example: 15 * 1.5 gives 22.
-			fsize = Mathf.FloorToInt(g.fontSize * sx); //Dumb fix required to convert fontSize float to int
-			g.fontSize = fsize;
+			g.fontSize = Mathf.FloorToInt(g.fontSize * sx);
 		}
 	}
 }

@@ -86,10 +86,10 @@ public class RotateTurret : MonoBehaviour
 			// GameObject.Find returns only active objects, so the panel must still be active when
 			// the final shot fires.
 			GameObject.Find ("Canvas/Control Panel").SetActive (false);
-			GameObject CloneObject = (GameObject)Instantiate (EnemyBulletPrefeb, BulletPos.transform.position, BulletPos.transform.rotation);
+			Instantiate (EnemyBulletPrefeb, BulletPos.transform.position, BulletPos.transform.rotation);
 		} 
 		else {
-			GameObject CloneObject = (GameObject)Instantiate (EnemyBulletDefault, BulletPos.transform.position, Quaternion.identity);	
+			Instantiate (EnemyBulletDefault, BulletPos.transform.position, Quaternion.identity);
 		}
 	}
 	private void HideCollider(){

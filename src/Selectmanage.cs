@@ -1004,8 +1004,7 @@ public class Selectmanage : MonoBehaviour
     /// </summary>
     public void levelselect(UIButton uibutton)
     {
-        int i = 0;
-        i = Convert.ToInt32(uibutton.name);
+        int i = Convert.ToInt32(uibutton.name);
 
         // Level 1 is always open. Level i needs the saved level_num to be at least i - 1. With
         // level_num 2, buttons 1 to 3 work and button 4 returns silently.

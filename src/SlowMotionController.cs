@@ -70,7 +70,7 @@ public class SlowMotionController : MonoBehaviour
         Debug.DrawRay((transform.position + transform.up * chngPvt), fwd * length, Color.yellow);
 
         // Only the clone with this exact name raycasts, and only after WaitForRay has set rayReady.
-        if ((transform.gameObject.name == "AS_Bullet 1(Clone)")  && Physics.Raycast((transform.position + transform.up * chngPvt), fwd * length, out hit1, length) && rayReady)
+        if ((gameObject.name == "AS_Bullet 1(Clone)")  && Physics.Raycast((transform.position + transform.up * chngPvt), fwd * length, out hit1, length) && rayReady)
         {
             Debug.Log("CHK tag " + hit1.collider.tag);
             // hitHandled makes the turret shutdown and blood happen once per bullet, on the first
@@ -78,15 +78,15 @@ public class SlowMotionController : MonoBehaviour
             if (hit1.collider.CompareTag("EnemyChild")&&!hitHandled)
             {
                 hitHandled = true;
-                if (hit1.collider.gameObject.transform.parent.GetComponent<RotateTurret>() != null)
+                if (hit1.collider.transform.parent.GetComponent<RotateTurret>() != null)
                 {
-                    hit1.collider.gameObject.transform.parent.GetComponent<RotateTurret>().enabled = false;
-                    hit1.collider.gameObject.transform.parent.GetComponent<RotateTurret>().StopAllCoroutines();
-                    hit1.collider.gameObject.transform.parent.GetComponent<RotateTurret>().CancelInvoke();
+                    hit1.collider.transform.parent.GetComponent<RotateTurret>().enabled = false;
+                    hit1.collider.transform.parent.GetComponent<RotateTurret>().StopAllCoroutines();
+                    hit1.collider.transform.parent.GetComponent<RotateTurret>().CancelInvoke();
 
                 }
 
-                GameObject bloodEffect=((GameObject)Instantiate(Blood, hit1.point, Quaternion.identity));
+                GameObject bloodEffect = (GameObject)Instantiate(Blood, hit1.point, Quaternion.identity);
                 // Tilts the spray downward along the bullet's direction of travel.
                 bloodEffect.transform.forward = transform.forward - Vector3.up*0.6f;
                 Destroy(bloodEffect, DecayDuration);
@@ -154,7 +154,7 @@ public class SlowMotionController : MonoBehaviour
             GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezePositionX | RigidbodyConstraints.FreezePositionY | RigidbodyConstraints.FreezePositionZ | RigidbodyConstraints.FreezeRotation;
             // Child index 3 of the hit part's parent is shown after two scaled seconds, then
             // normal time resumes.
-            StartCoroutine(WaitForBullet(col.collider.gameObject.transform.parent.GetChild(3).gameObject));
+            StartCoroutine(WaitForBullet(col.collider.transform.parent.GetChild(3).gameObject));
             speed = 0;
         }
 

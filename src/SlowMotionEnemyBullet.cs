@@ -69,9 +69,9 @@ public class SlowMotionEnemyBullet : MonoBehaviour
             {
                 // hitHandled limits the blood to one spawn per bullet.
                 hitHandled = true;
-                       GameObject bloodEffect= ((GameObject)Instantiate(Blood, hit1.point, Quaternion.identity));
-                       bloodEffect.transform.forward = transform.forward - Vector3.up * 0.6f;
-                       Destroy(bloodEffect, DecayDuration);
+                GameObject bloodEffect = (GameObject)Instantiate(Blood, hit1.point, Quaternion.identity);
+                bloodEffect.transform.forward = transform.forward - Vector3.up * 0.6f;
+                Destroy(bloodEffect, DecayDuration);
 
             }
         }
@@ -163,21 +163,21 @@ public class SlowMotionEnemyBullet : MonoBehaviour
             Time.timeScale = 0.3f;
             if (deathClip == 0)
             {
-                col.collider.gameObject.transform.GetChild(0).GetChild(4).gameObject.GetComponent<Animation>().Play("death1");
+                col.collider.transform.GetChild(0).GetChild(4).gameObject.GetComponent<Animation>().Play("death1");
             }
             else if (deathClip == 1)
             {
-                col.collider.gameObject.transform.GetChild(0).GetChild(4).gameObject.GetComponent<Animation>().Play("death2");
+                col.collider.transform.GetChild(0).GetChild(4).gameObject.GetComponent<Animation>().Play("death2");
             }
             else
             {
-                col.collider.gameObject.transform.GetChild(0).GetChild(4).gameObject.GetComponent<Animation>().Play("death");
+                col.collider.transform.GetChild(0).GetChild(4).gameObject.GetComponent<Animation>().Play("death");
             }
             GetComponent<Rigidbody>().isKinematic = true;
             transform.GetChild(1).gameObject.SetActive(false);
             GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezePositionX | RigidbodyConstraints.FreezePositionY | RigidbodyConstraints.FreezePositionZ | RigidbodyConstraints.FreezeRotation;
             // The sixth child of the player's first child is shown once the bullet has settled.
-            StartCoroutine(WaitForBullet(col.collider.gameObject.transform.GetChild(0).GetChild(5).gameObject));
+            StartCoroutine(WaitForBullet(col.collider.transform.GetChild(0).GetChild(5).gameObject));
             speed = 0;
         }
 
