@@ -69,7 +69,8 @@ public static class GlobalScripts
 
 	public static bool soundBool = true;
     /// <summary>
-    /// Also the flag Update reads to guard a panel from being shown more than once.
+    /// Set true by the menu's Awake. Selectmanage reads it to pick its GunValue scheme, and
+    /// PlayerManage.Awake to pick the Player field over the object named "Final Player".
     /// </summary>
     public static bool currIndex = false;
 }
@@ -123,11 +124,11 @@ public class GameUI : MonoBehaviour
 
     private float Logo_time = 1.0f;
 
-    bool isWinShow;
     /// <summary>
     /// Set true when a pause, fail or success panel is shown, so Update does not rebuild it every
     /// frame; only Resume_Button clears it.
     /// </summary>
+    bool isWinShow;
     bool SoundStats;
     /// <summary>
     /// Ads are requested here so the interstitials are ready when the level ends or pauses.
@@ -340,7 +341,7 @@ public class GameUI : MonoBehaviour
 			}
 		}
 
-		// Game Play Mode isthi..
+		// Game play mode
 
 		if (GlobalScripts.gameState == GlobalScripts.GameState.GamePlaying) {
 

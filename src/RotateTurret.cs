@@ -158,8 +158,8 @@ public class RotateTurret : MonoBehaviour
     void Start ()
     {
 		if (player == null)
-             player = GameObject.Find("Player").transform;
-		    GetComponent<CharterScript> ().enabled=false;
+			player = GameObject.Find("Player").transform;
+		GetComponent<CharterScript> ().enabled=false;
 		if (GlobalScripts.CurrLevelIndex == 2)
 			Level03Controller ();
 		else if (GlobalScripts.CurrLevelIndex >= 3)

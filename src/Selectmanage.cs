@@ -1034,7 +1034,7 @@ public class Selectmanage : MonoBehaviour
     public void Level_Start()
     {
         audio1.PlayOneShot(buttonSound);
-        // Loads the scene at build index 1, the mission scene.
+        // Loads the scene at build index 1, the loading scene, which then loads the mission.
         Application.LoadLevel(1);
     }
     /// <summary>
