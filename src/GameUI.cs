@@ -610,7 +610,6 @@ public class GameUI : MonoBehaviour
 		infoPanel.SetActive (false);
 		Player.SetActive (true);
 		GlobalScripts.gameState = GlobalScripts.GameState.GamePlaying;
-		sprite_logo.SetActive (false);
 		val = true;
         audio1.volume = 0;
         // Music is muted while the level intro clip plays and comes back at 0.6 when the clip
